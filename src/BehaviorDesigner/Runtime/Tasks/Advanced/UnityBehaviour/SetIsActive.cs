@@ -15,10 +15,10 @@ namespace BehaviorDesigner.Runtime.Tasks.Advanced.UnityBehaviour
         public override void OnAwake()
         {
             // The target is found once, in OnAwake, so changing childObject later has no effect. A
-            // null name targets this object itself.
+            // null name targets this object itself; a missing child leaves no target.
             if (childObject.Value != null)
             {
-                go = transform.FindChild(childObject.Value).gameObject;
+                go = transform.FindChild(childObject.Value)?.gameObject;
             } else
             {
                 go = transform.gameObject;

@@ -22,8 +22,7 @@ namespace BehaviorDesigner.Runtime.Tasks.Advanced.UnityGameObject
             {
                 return TaskStatus.Failure;
             }
-            // Starts from the first match, so a single tagged object is returned whatever its
-            // distance.
+            // Starts from the first match; the nearest is then checked against maxDistance.
             GameObject closest = objects[0];
 
             for (int i = 1, max = objects.Length; i < max; i++)
@@ -38,6 +37,10 @@ namespace BehaviorDesigner.Runtime.Tasks.Advanced.UnityGameObject
                 }
             }
 
+            if (Vector3.Distance(transform.position, closest.transform.position) > maxDistance.Value)
+            {
+                return TaskStatus.Failure;
+            }
             storeTransform.Value = closest.transform;
             return TaskStatus.Success;
         }

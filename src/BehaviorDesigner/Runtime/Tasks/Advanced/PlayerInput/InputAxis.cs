@@ -1,0 +1,8 @@
+namespace BehaviorDesigner.Runtime.Tasks.Advanced.PlayerInput
+{
+    public enum InputAxis
+    {
+        X,
+        Y
+    }
+}
