@@ -15,7 +15,7 @@ namespace BehaviorDesigner.Runtime.Tasks
         {
             // The encounter must sit on the direct parent; if it is missing, this only warns, and
             // status is then never written though the task still succeeds.
-            encounter = transform.parent.GetComponent<EncounterContainer>();
+            encounter = transform.parent?.GetComponent<EncounterContainer>();
             if (encounter == null)
             {
                 Debug.LogWarning(string.Format("No EncounterContainer detected wrapping '{0}', fix this", gameObject.name));
