@@ -8,11 +8,11 @@ namespace BehaviorDesigner.Runtime.Tasks.Advanced.Flip
     {
         [SerializeField, Tooltip("Target to update face direction against")]
         private SharedTransform target;
-        private global::Flipper flip;
+        private Flipper flip;
 
         public override void OnAwake()
         {
-            flip = GetComponent<global::Flipper>();
+            flip = GetComponent<Flipper>();
         }
 
         public override TaskStatus OnUpdate()

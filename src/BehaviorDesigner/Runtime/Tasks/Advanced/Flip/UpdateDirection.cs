@@ -6,11 +6,11 @@ namespace BehaviorDesigner.Runtime.Tasks.Advanced.Flip
     [TaskCategory("Advanced/Flipper")]
     public class UpdateDirection : Action
     {
-        private global::Flipper flip;
+        private Flipper flip;
 
         public override void OnAwake()
         {
-            flip = GetComponent<global::Flipper>();
+            flip = GetComponent<Flipper>();
         }
 
         public override TaskStatus OnUpdate()
