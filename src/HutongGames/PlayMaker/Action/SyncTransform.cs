@@ -53,11 +53,11 @@ namespace HutongGames.PlayMaker.Action
 			}
             // The named variable must exist on the chosen tree as a SharedTransform for the
             // assignment below to work.
-            SharedTransform transform = behaviorTree.GetVariable(behaviorTreeVariable) as SharedTransform;
+            SharedTransform sharedTransform = behaviorTree.GetVariable(behaviorTreeVariable) as SharedTransform;
             // A blank syncTarget resolves to the FSM owner, so the owner's own transform is
             // written.
             GameObject go = this.Fsm.GetOwnerDefaultTarget(syncTarget);
-            transform.Value = go.transform;
+            sharedTransform.Value = go.transform;
 
             Finish();
         }

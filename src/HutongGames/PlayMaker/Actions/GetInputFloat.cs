@@ -23,12 +23,12 @@ namespace HutongGames.PlayMaker.Actions
         public override void OnEnter()
         {
             if (target.Value != null) {
-                InputField i = target.Value.GetComponent<InputField>();
-                if (i != null) {
+                InputField inputField = target.Value.GetComponent<InputField>();
+                if (inputField != null) {
                     float parsed;
                     // Unparsable or empty text leaves storeFloat unchanged; parsing follows the
                     // current culture's number format.
-                    if (float.TryParse(i.text, out parsed)) {
+                    if (float.TryParse(inputField.text, out parsed)) {
                         storeFloat.Value = parsed;
                     }
                 }

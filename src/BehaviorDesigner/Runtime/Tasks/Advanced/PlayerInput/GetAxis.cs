@@ -11,12 +11,12 @@ namespace BehaviorDesigner.Runtime.Tasks.Advanced.PlayerInput
         [SerializeField, Tooltip("Change the detected input value to a positive number")] private SharedBool forceAbsolute;
         [SerializeField, Tooltip("Store axis result")] private SharedFloat storeFloat;
 
-        private Player p;
+        private Player player;
 
         public override void OnAwake()
         {
             // Always reads the first Rewired player, whichever unit runs the tree.
-            p = ReInput.players.GetPlayer(0);
+            player = ReInput.players.GetPlayer(0);
         }
 
         public override TaskStatus OnUpdate()
@@ -25,10 +25,10 @@ namespace BehaviorDesigner.Runtime.Tasks.Advanced.PlayerInput
             // Any axis other than X reads the vertical axis.
             if (axis == InputAxis.X)
             {
-                result = p.GetAxis("Horizontal");
+                result = player.GetAxis("Horizontal");
             } else
             {
-                result = p.GetAxis("Vertical");
+                result = player.GetAxis("Vertical");
             }
             // Keeps only the magnitude, e.g. -0.7 becomes 0.7, so direction is lost.
             if (forceAbsolute.Value)
