@@ -16,7 +16,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 
 // A small scene: a knight with a sword and graphics, a slime to hit, a bat that moves, a cave
-// encounter and some UI. Each job runs once from its start and prints what it gave back.
+// encounter and some UI. Each script runs once from its start and prints what it gave back.
 SharedFloat number = new SharedFloat();
 new FloatAbsolute().Set("floatTarget", (SharedFloat)(-3.5f)).Set("storeFloat", number).Run(new GameObject("Math"));
 Console.WriteLine($"FloatAbsolute: -3.5 -> {number.Value}");
